@@ -79,6 +79,10 @@ public class Dives : MonoBehaviour {
 			diveR = true;
 			timet = 0;
 		}
+		timet += Time.deltaTime;
+		if (timet >= 0.5f) {
+			diveL = diveR = false;
+		}
 		if (diveL) {
 			leftMovement();
 		}

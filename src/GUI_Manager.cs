@@ -402,6 +402,10 @@ public class GUI_Manager : MonoBehaviour {
 		}
 		if (resumeEnable) {
 			timeT += Time.deltaTime;
+			if (timeT >= 2) {
+				activateShooting = true;
+				resumeEnable = false;
+			}
 		}
 	}
 
