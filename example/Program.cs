@@ -38,7 +38,6 @@ public static class Program {
 		float seconds;
 		if (words[0] == "press") {
 			Press (argument);
-			Loop.Frame ();
 		} else if (words[0] == "key" && Enum.TryParse (argument, out key)) {
 			Input.Tap (key);
 			Loop.Frame ();
@@ -64,6 +63,7 @@ public static class Program {
 					} catch (TargetInvocationException e) {
 						UnityEngine.Debug.Log (e.InnerException);
 					}
+					Loop.Frame ();
 					return;
 				}
 			}
