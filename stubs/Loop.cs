@@ -73,12 +73,14 @@ namespace UnityEngine {
 		static void Physics (float dt) {
 			List<Collider> boxes = new List<Collider> ();
 			foreach (GameObject o in SceneManager.objects) {
-				if (o.activeInHierarchy && o.GetComponent<Collider> () != null) {
-					boxes.Add (o.GetComponent<Collider> ());
+				Collider box = o.GetComponent<Collider> ();
+				if (o.activeInHierarchy && box != null) {
+					boxes.Add (box);
 				}
 			}
 			foreach (GameObject o in SceneManager.objects.ToArray ()) {
 				Rigidbody body = o.GetComponent<Rigidbody> ();
+				Collider own = o.GetComponent<Collider> ();
 				if (body == null || body.isKinematic || !o.activeInHierarchy) {
 					continue;
 				}
@@ -90,7 +92,7 @@ namespace UnityEngine {
 				int pieces = 1 + (int)move.magnitude;
 				for (int i = 0; i < pieces; i++) {
 					o.transform.position += move / pieces;
-					if (Touch (body, boxes)) {
+					if (own != null && Touch (own, body, boxes)) {
 						break;
 					}
 				}
@@ -98,12 +100,8 @@ namespace UnityEngine {
 		}
 
 		// Sends the enter messages for the boxes the body newly overlaps; true when it hit a solid one.
-		static bool Touch (Rigidbody body, List<Collider> boxes) {
-			Collider own = body.GetComponent<Collider> ();
+		static bool Touch (Collider own, Rigidbody body, List<Collider> boxes) {
 			bool stopped = false;
-			if (own == null) {
-				return false;
-			}
 			foreach (Collider other in boxes) {
 				if (other == own) {
 					continue;
@@ -112,11 +110,11 @@ namespace UnityEngine {
 					touching.Remove ((own, other));
 				} else if (touching.Add ((own, other))) {
 					if (own.isTrigger || other.isTrigger) {
-						Send (own.gameObject, "OnTriggerEnter", other);
-						Send (other.gameObject, "OnTriggerEnter", own);
+						own.gameObject.SendMessage ("OnTriggerEnter", other);
+						other.gameObject.SendMessage ("OnTriggerEnter", own);
 					} else {
-						Send (own.gameObject, "OnCollisionEnter", new Collision (other.gameObject));
-						Send (other.gameObject, "OnCollisionEnter", new Collision (own.gameObject));
+						own.gameObject.SendMessage ("OnCollisionEnter", new Collision (other.gameObject));
+						other.gameObject.SendMessage ("OnCollisionEnter", new Collision (own.gameObject));
 						body.velocity = Vector3.zero;
 						stopped = true;
 					}
@@ -129,12 +127,6 @@ namespace UnityEngine {
 			Vector3 gap = a.transform.position - b.transform.position;
 			return Math.Abs (gap.x) * 2 < a.size.x + b.size.x && Math.Abs (gap.y) * 2 < a.size.y + b.size.y
 				&& Math.Abs (gap.z) * 2 < a.size.z + b.size.z;
-		}
-
-		static void Send (GameObject o, string method, object argument) {
-			foreach (MonoBehaviour script in o.GetComponents<MonoBehaviour> ()) {
-				script.Call (method, argument);
-			}
 		}
 	}
 }

@@ -90,9 +90,9 @@ namespace UnityEngine {
 			}
 		}
 
-		public void SendMessage (string methodName) {
+		public void SendMessage (string methodName, object value = null) {
 			foreach (MonoBehaviour script in GetComponents<MonoBehaviour> ()) {
-				script.Call (methodName);
+				script.Call (methodName, value);
 			}
 		}
 
