@@ -109,14 +109,14 @@ public class Dives : MonoBehaviour {
 
 	public void DiveLeftAboveAnim() {
 		if (dive) {
-			OpponentMovement.instance.rightAbove ();
+			OpponentMovement.instance.leftAbove ();
 			dive = false;
 		}
 	}
 
 	public void DiveRightAboveAnim() {
 		if (dive) {
-			OpponentMovement.instance.leftAbove ();
+			OpponentMovement.instance.rightAbove ();
 			dive = false;
 		}
 	}

@@ -351,6 +351,7 @@ public class GUI_Manager : MonoBehaviour {
 		if(countNextImage == 4){
 			instructions.SetActive (false);
 			MainMenu.SetActive (true);
+			instrucCheck = false;
 		}
 	}
 

@@ -133,6 +133,9 @@ public class GetMouseAxis : MonoBehaviour {
 				timeT =0;
 			}
 		}
+		if (GUI_Manager.instance.activateShooting && Input.GetButtonUp ("Jump")) {
+			ResetPositions ();
+		}
 	}
 	
 	void ShootinitialForce (){
@@ -265,11 +268,6 @@ public class GetMouseAxis : MonoBehaviour {
 			DipED = BallCollisionWithCourt.instance.DisableDip ();
 			if (DipED == true) {
 				rb.AddForce (0, -dipForce, 0);
-			}
-
-
-			if (Input.GetButtonUp ("Jump")) {
-				ResetPositions ();
 			}
 		}
 	}

@@ -68,12 +68,12 @@ public class OpponentMovement : MonoBehaviour {
 	}
 	public void leftAbove() {
 
-		anim.SetInteger ("GoalKeeperState",2);
+		anim.SetInteger ("GoalKeeperState",1);
 		Invoke("GoalKeeperStatefun", 0.5f);
 	}
 
 	public void rightAbove() {
-		anim.SetInteger ("GoalKeeperState",1);
+		anim.SetInteger ("GoalKeeperState",2);
 		Invoke ("GoalKeeperStatefun", 0.5f);
 	}
 

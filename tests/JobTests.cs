@@ -95,6 +95,8 @@ public class JobTests : Play {
 		Assert.InRange (Keeper.transform.position.x, 22, 26);
 		Run ("press Arcade");
 		Assert.Equal ("(0.0, 6.0, 236.0)", Keeper.transform.position.ToString ());
+		Run ("press leftAbove", "wait 0.6");
+		Assert.InRange (Keeper.transform.position.x, 20, 26);
 	}
 
 	[Fact]
@@ -266,7 +268,7 @@ public class JobTests : Play {
 	public void Space_puts_the_ball_back_on_its_spot () {
 		Run ("press loadLevel", "press Arcade");
 		Kick ();
-		Run ("wait 0.1", "key Space");
+		Run ("wait 0.1", "key Space", "wait 0.02");
 		Assert.Equal ("(0.0, 1.8, 175.0)", Ball.transform.position.ToString ());
 		Assert.Equal (0, Ball.velocity.z);
 	}
